@@ -391,7 +391,7 @@ namespace TaskScheduler.View
             switch (this._timeType)
             {
                 case TimeType.Month:
-                    result = now.Year.ToString() + "-" + now.Month.ToString() + 1.ToString() + "-" + this.cb_Day.SelectedValue + " " + this.dp_StartTime.Value;
+                    result = now.AddMonths(1).ToString("yyyy-MM") + "-" + this.cb_Day.SelectedValue + " " + Convert.ToDateTime(this.dp_StartTime.Value).ToString("HH:mm:ss");
                     break;
                 case TimeType.Day:
                     result = Convert.ToDateTime((this.dp_StartDate.Text + " " + Convert.ToDateTime(this.dp_StartTime.Value).ToString("HH:mm:ss"))).AddDays(1.0).ToString("yyyy-MM-dd HH:mm:ss");

@@ -1,0 +1,12 @@
+namespace TaskScheduler.Model
+{
+    public enum TimeType
+    {
+        Year,
+        Month,
+        Day,
+        Hour,
+        Minute,
+        Once
+    }
+}
