@@ -217,6 +217,7 @@ namespace TaskScheduler.View
             timer.Elapsed += this.Timer_Click;
             timer.Interval = 100;
             timer.Enabled = true;
+            this.Closed += (s, args) => timer.Dispose();
             List<AutoTask> listTitle = Common.GetTaskTitleList(this._xmlHelper);
             if (this.Dispatcher.Thread != Thread.CurrentThread)
             {
