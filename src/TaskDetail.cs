@@ -125,18 +125,18 @@ namespace TaskScheduler.View
             if (string.IsNullOrEmpty(this.ID))
             {
                 this.btnOK.Content = "添加任务";
-                this.rbt_Minute.IsChecked = new Nullable<bool>(true);
-                this.cb_Enable.IsChecked = new Nullable<bool>(true);
+                this.rbt_Minute.IsChecked = true;
+                this.cb_Enable.IsChecked = true;
                 this.rbt_Minute_Click(null, null);
             }
             else
             {
                 this.btnOK.Content = "保 存";
             }
-            this.dp_StartDate.Text = DateTime.Now.AddMinutes((double)5).ToString("yyyy/MM/dd");
-            this.dp_StartTime.Value = new Nullable<DateTime>(DateTime.Now);
-            this.dp_StopDate.Text = DateTime.Now.AddDays((double)10).ToString("yyyy/MM/dd");
-            this.dp_StopTime.Value = new Nullable<DateTime>(DateTime.Now);
+            this.dp_StartDate.Text = DateTime.Now.AddMinutes(5).ToString("yyyy/MM/dd");
+            this.dp_StartTime.Value = DateTime.Now;
+            this.dp_StopDate.Text = DateTime.Now.AddDays(10).ToString("yyyy/MM/dd");
+            this.dp_StopTime.Value = DateTime.Now;
             XmlElement xmlNode = this._xmlHelper.GetElementsByNameAttribute("ApplicationPath", "ID", this.ID);
             AutoTask taskModel = Task.Instance.GetTaskModel(xmlNode);
             if (xmlNode != null)
@@ -144,7 +144,7 @@ namespace TaskScheduler.View
                 this.txt_Path.Text = taskModel.ApplicationPath;
                 this.txt_Title.Text = taskModel.Title;
                 this.txt_StartParameter.Text = taskModel.StartParameters;
-                this.cb_Enable.IsChecked = new Nullable<bool>(taskModel.Enable == "1");
+                this.cb_Enable.IsChecked = taskModel.Enable == "1";
                 this.txt_Remark.Text = taskModel.Remark;
                 this.cb_TaskType.SelectedIndex = (string.IsNullOrEmpty(taskModel.TaskType) || taskModel.TaskType == "0") ? 0 : Convert.ToInt32(taskModel.TaskType);
                 this.cb_Audio.SelectedItem = taskModel.AudioPath.Length == 0 ? "无" : taskModel.AudioPath;
@@ -153,25 +153,25 @@ namespace TaskScheduler.View
                 switch (taskModel.TimeType)
                 {
                     case "1":
-                        this.rbt_Month.IsChecked = new Nullable<bool>(true);
+                        this.rbt_Month.IsChecked = true;
                         this._timeType = TimeType.Month;
                         this.cb_Day.SelectedValue = Convert.ToInt32(xmlNode.Attributes["Dayth"].Value.Trim());
                         break;
                     case "2":
-                        this.rbt_Day.IsChecked = new Nullable<bool>(true);
+                        this.rbt_Day.IsChecked = true;
                         this._timeType = TimeType.Day;
                         break;
                     case "3":
-                        this.rbt_Hour.IsChecked = new Nullable<bool>(true);
+                        this.rbt_Hour.IsChecked = true;
                         this._timeType = TimeType.Hour;
                         break;
                     case "4":
-                        this.rbt_Minute.IsChecked = new Nullable<bool>(true);
+                        this.rbt_Minute.IsChecked = true;
                         this._timeType = TimeType.Minute;
                         this.cb_Minute.SelectedValue = Convert.ToInt32(xmlNode.Attributes["Interval"].Value.Trim());
                         break;
                     case "5":
-                        this.rbt_Once.IsChecked = new Nullable<bool>(true);
+                        this.rbt_Once.IsChecked = true;
                         this._timeType = TimeType.Once;
                         break;
                 }
@@ -180,30 +180,30 @@ namespace TaskScheduler.View
                     switch (this._timeType)
                     {
                         case TimeType.Once:
-                            this.rbt_Once.IsChecked = new Nullable<bool>(true);
+                            this.rbt_Once.IsChecked = true;
                             this.rbt_Once_Click(null, null);
                             break;
                         case TimeType.Month:
-                            this.rbt_Month.IsChecked = new Nullable<bool>(true);
+                            this.rbt_Month.IsChecked = true;
                             this.rbt_Month_Click(null, null);
                             break;
                         case TimeType.Day:
-                            this.rbt_Day.IsChecked = new Nullable<bool>(true);
+                            this.rbt_Day.IsChecked = true;
                             this.rbt_Day_Click(null, null);
                             break;
                         case TimeType.Hour:
-                            this.rbt_Hour.IsChecked = new Nullable<bool>(true);
+                            this.rbt_Hour.IsChecked = true;
                             this.rbt_Hour_Click(null, null);
                             break;
                         case TimeType.Minute:
-                            this.rbt_Minute.IsChecked = new Nullable<bool>(true);
+                            this.rbt_Minute.IsChecked = true;
                             this.rbt_Minute_Click(null, null);
                             break;
                     }
                     this.dp_StartDate.Text = xmlNode.Attributes["StartDate"].Value;
-                    this.dp_StartTime.Value = new Nullable<DateTime>(Convert.ToDateTime(xmlNode.Attributes["StartDate"].Value));
+                    this.dp_StartTime.Value = Convert.ToDateTime(xmlNode.Attributes["StartDate"].Value);
                     this.dp_StopDate.Text = xmlNode.Attributes["StopDate"].Value;
-                    this.dp_StopTime.Value = new Nullable<DateTime>(Convert.ToDateTime(xmlNode.Attributes["StopDate"].Value));
+                    this.dp_StopTime.Value = Convert.ToDateTime(xmlNode.Attributes["StopDate"].Value);
                 }
                 catch (Exception)
                 {
@@ -395,13 +395,13 @@ namespace TaskScheduler.View
                     result = now.AddMonths(1).ToString("yyyy-MM") + "-" + this.cb_Day.SelectedValue + " " + Convert.ToDateTime(this.dp_StartTime.Value).ToString("HH:mm:ss");
                     break;
                 case TimeType.Day:
-                    result = Convert.ToDateTime((this.dp_StartDate.Text + " " + Convert.ToDateTime(this.dp_StartTime.Value).ToString("HH:mm:ss"))).AddDays(1.0).ToString("yyyy-MM-dd HH:mm:ss");
+                    result = Convert.ToDateTime(this.dp_StartDate.Text + " " + Convert.ToDateTime(this.dp_StartTime.Value).ToString("HH:mm:ss")).AddDays(1.0).ToString("yyyy-MM-dd HH:mm:ss");
                     break;
                 case TimeType.Hour:
-                    result = Convert.ToDateTime((this.dp_StartDate.Text + " " + Convert.ToDateTime(this.dp_StartTime.Value).ToString("HH:mm:ss"))).AddHours(1.0).ToString("yyyy-MM-dd HH:mm:ss");
+                    result = Convert.ToDateTime(this.dp_StartDate.Text + " " + Convert.ToDateTime(this.dp_StartTime.Value).ToString("HH:mm:ss")).AddHours(1.0).ToString("yyyy-MM-dd HH:mm:ss");
                     break;
                 case TimeType.Minute:
-                    result = Convert.ToDateTime((this.dp_StartDate.Text + " " + Convert.ToDateTime(this.dp_StartTime.Value).ToString("HH:mm:ss"))).AddMinutes((double)int.Parse(this.cb_Minute.Text)).ToString("yyyy-MM-dd HH:mm:ss");
+                    result = Convert.ToDateTime(this.dp_StartDate.Text + " " + Convert.ToDateTime(this.dp_StartTime.Value).ToString("HH:mm:ss")).AddMinutes(int.Parse(this.cb_Minute.Text)).ToString("yyyy-MM-dd HH:mm:ss");
                     break;
             }
             return result;
