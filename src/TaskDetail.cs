@@ -259,9 +259,7 @@ namespace TaskScheduler.View
         {
             OpenFileDialog openFileDialog = new OpenFileDialog();
             openFileDialog.Filter = "可执行文件|*.exe";
-            bool? dialogResult = openFileDialog.ShowDialog();
-            bool valueOrDefault = dialogResult.GetValueOrDefault();
-            if (valueOrDefault && dialogResult.HasValue)
+            if (openFileDialog.ShowDialog() == true)
             {
                 this.txt_Path.Text = openFileDialog.FileName;
             }
@@ -298,7 +296,7 @@ namespace TaskScheduler.View
             }
             try
             {
-                bool isAdd = string.IsNullOrEmpty(this.ID) ? true : false;
+                bool isAdd = string.IsNullOrEmpty(this.ID);
 
                 if (this.cb_TaskType.SelectedIndex == 0)
                 {
