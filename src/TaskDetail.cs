@@ -214,7 +214,7 @@ namespace TaskScheduler.View
         {
             this._xmlHelper = new XmlHelper(ApplicationModel.TaskConfig);
             System.Timers.Timer timer = new System.Timers.Timer();
-            timer.Elapsed += this.Timer_Click;
+            timer.Elapsed += this.Timer_Elapsed;
             timer.Interval = 100;
             timer.Enabled = true;
             this.Closed += (s, args) => timer.Dispose();
@@ -232,7 +232,7 @@ namespace TaskScheduler.View
             }
             this.OnInit();
         }
-        private void Timer_Click(object sender, EventArgs e)
+        private void Timer_Elapsed(object sender, EventArgs e)
         {
             if (this.Dispatcher.Thread != Thread.CurrentThread)
             {
@@ -474,7 +474,7 @@ namespace TaskScheduler.View
         private void cb_Audio_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             _audio = this.cb_Audio.SelectedItem.ToString();
-            Common.PalyAudio(_audio);
+            Common.PlayAudio(_audio);
         }
 
         private void lv_TaskList_SelectionChanged(object sender, SelectionChangedEventArgs e)

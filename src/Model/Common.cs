@@ -16,7 +16,7 @@ namespace TaskScheduler.Model
             return list;
         }
 
-        public static void PalyAudio(string name)
+        public static void PlayAudio(string name)
         {
             if (ApplicationModel.AudioList.ContainsKey(name))
             {
