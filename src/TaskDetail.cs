@@ -5,9 +5,6 @@ namespace TaskScheduler.View
     using System.Collections.Generic;
     using System.ComponentModel;
     using System.Diagnostics;
-    using System.Diagnostics.CodeAnalysis;
-    using System.Runtime.CompilerServices;
-    using System.Runtime.Versioning;
     using System.Threading;
     using System.Timers;
     using System.Windows;
